@@ -1,0 +1,11 @@
+using UnityEngine;
+
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+
+[ExecuteInEditMode]
+[AddComponentMenu("Mesh/Edit Pivot")]
+public class EditPivotBehaviour : MonoBehaviour {
+
+}
