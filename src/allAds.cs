@@ -356,6 +356,7 @@ public void sendAd (string sugAdNumber) {
 	void OnInterstisialsOpen() {
 
 		IsInterstisialsAdReady = false;
+		SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd ();
 
 	}
 	

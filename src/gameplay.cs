@@ -806,6 +806,12 @@ public class gameplay : MonoBehaviour {
 
 
 
+		// A run that has already failed is not completed, so a stage reached after the fail screen
+		// adds no score and marks nothing.
+		if(failed.enabled)
+		{
+			levelComplete = false;
+		}
 		// This runs in the same frame that a stage block sets the flag. The flag is cleared at the
 		// end so the score is added to the saved total only once per completion.
 		if(levelComplete)
