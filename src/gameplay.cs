@@ -827,37 +827,32 @@ public class gameplay : MonoBehaviour {
 			{
 				int mynewscore = 1500;
 				levelScore.text = mynewscore.ToString();
-				totalscore=	PlayerPrefs.GetInt("Totalscore");
-				PlayerPrefs.SetInt ("Totalscore",totalscore + 1500);
+				PlayerPrefs.SetInt ("Totalscore",PlayerPrefs.GetInt("Totalscore") + mynewscore);
 			}
 		
 			else if(myTimer > 110)
 			{
 				int mynewscore = 1300;
 				levelScore.text = mynewscore.ToString();
-				int Totalscore = PlayerPrefs.GetInt("Totalscore");
-				PlayerPrefs.SetInt ("Totalscore",Totalscore + 1300);
+				PlayerPrefs.SetInt ("Totalscore",PlayerPrefs.GetInt("Totalscore") + mynewscore);
 			}
 			else if(myTimer > 90)
 			{
 				int mynewscore = 1200;
 				levelScore.text = mynewscore.ToString();
-				int Totalscore = PlayerPrefs.GetInt("Totalscore");
-				PlayerPrefs.SetInt ("Totalscore",Totalscore + 1200);
+				PlayerPrefs.SetInt ("Totalscore",PlayerPrefs.GetInt("Totalscore") + mynewscore);
 			}
 			else if (myTimer > 70)
 			{
 				int mynewscore = 1000;
 				levelScore.text = mynewscore.ToString();
-				int Totalscore = PlayerPrefs.GetInt("Totalscore");
-				PlayerPrefs.SetInt ("Totalscore",Totalscore + 1000);
+				PlayerPrefs.SetInt ("Totalscore",PlayerPrefs.GetInt("Totalscore") + mynewscore);
 			}
 			else
 			{
 				int mynewscore = 800;
 				levelScore.text = mynewscore.ToString();
-				int Totalscore = PlayerPrefs.GetInt("Totalscore");
-				PlayerPrefs.SetInt ("Totalscore",Totalscore + 800);
+				PlayerPrefs.SetInt ("Totalscore",PlayerPrefs.GetInt("Totalscore") + mynewscore);
 			}
 
 			levelComplete = false;
