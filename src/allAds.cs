@@ -6,7 +6,7 @@ using AppTrackerUnitySDK;
 
 public class allAds : MonoBehaviour {
 
-	string suggestedAdNumber;
+	string suggestedAdName;
 	private GoogleMobileAdBanner banner2;
 	private int count = -1;
 	private int adNum = 1 ;
@@ -76,43 +76,43 @@ public class allAds : MonoBehaviour {
 
 	}
 	
-public void sendAd (string sugAdNumber) {		
+public void sendAd (string sugAdName) {		
 		string[] adsArr = {"admobInt","rewardedUnity","applovin", "chartboost","unityWadmob","unityWleadbolt", "leadbolt"};
-		string adsNumToLoad=sugAdNumber;
-		if (adsNumToLoad == null || adsNumToLoad==string.Empty)
+		string adNameToLoad=sugAdName;
+		if (adNameToLoad == null || adNameToLoad==string.Empty)
 		{
 			int choice=Random.Range( 0, adsArr.Length );
-			adsNumToLoad=adsArr[choice];
+			adNameToLoad=adsArr[choice];
 		}
 		
 		
-		if (adsNumToLoad == "admobInt") {
+		if (adNameToLoad == "admobInt") {
 			
 			adMobInt();
 				
 			 
-		}else if (adsNumToLoad == "rewardedUnity") {
+		}else if (adNameToLoad == "rewardedUnity") {
 			ShowAd("rewardedVideo");
-		}else if (adsNumToLoad == "admobInt") {
+		}else if (adNameToLoad == "admobInt") {
 			
 			adMobInt();
 				
 			 
-		}else if (adsNumToLoad == "applovin") {
+		}else if (adNameToLoad == "applovin") {
 				
 			appLovinAd();
 
-		}else if (adsNumToLoad == "leadbolt") {
+		}else if (adNameToLoad == "leadbolt") {
 
 				leadboltAds();
 
-		}else if (adsNumToLoad == "chartboost") {
+		}else if (adNameToLoad == "chartboost") {
 
 				chartboostAdsInter();
-		}else if (adsNumToLoad == "unityWadmob") {
+		}else if (adNameToLoad == "unityWadmob") {
 				
 			adMobIntWithUnity();
-		}else if (adsNumToLoad == "unityWleadbolt") {
+		}else if (adNameToLoad == "unityWleadbolt") {
 			
 			unityAdsWLeadbolt();
 		} 
@@ -134,7 +134,7 @@ public void sendAd (string sugAdNumber) {
 		if (w.isDone){
 			if (w.error != null){
 				AndroidToast.ShowToastNotification("Error " + w.error);
-				suggestedAdNumber=null;
+				suggestedAdName=null;
 
 			}else{
 				
@@ -146,9 +146,9 @@ public void sendAd (string sugAdNumber) {
 					string remoteAdName = sectionInLine[0].Trim();
 
 					if(adName == remoteAdName) {
-						suggestedAdNumber=sectionInLine[1].Trim();
+						suggestedAdName=sectionInLine[1].Trim();
 
-						sendAd(suggestedAdNumber);
+						sendAd(suggestedAdName);
 
 					}
 				}
@@ -173,14 +173,14 @@ public void sendAd (string sugAdNumber) {
 	
 	public void ShowAd(string zone = "rewardedVideo"){
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 
 		if(Advertisement.IsReady(zone))
 		{
 			Advertisement.Show(zone, options);
 		}
 	}
-	private void AdCallbackhanler(ShowResult result){
+	private void AdCallbackHandler(ShowResult result){
 		switch(result){ 
 		case ShowResult.Finished:
 			break;
